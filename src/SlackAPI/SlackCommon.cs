@@ -2,10 +2,8 @@ using System;
 using System.Collections.Generic;
 using Eto.Forms;
 using Eto.Drawing;
-using Slouch.Util;
 using Newtonsoft.Json;
 using System.Diagnostics;
-using Slouch.Controls;
 using Slouch.SlackAPI;
 using Eto.Threading;
 
@@ -950,5 +948,65 @@ namespace Slouch.SlackAPI {
 			}
 		}
 
+	}
+
+	/// <summary>
+	/// The signed-in user as rtm.start reports it.
+	/// </summary>
+	public class Self {
+		[DebuggerBrowsable(DebuggerBrowsableState.Never)]
+		private string _id;
+
+		[DebuggerBrowsable(DebuggerBrowsableState.Never)]
+		private string _name;
+
+		[DebuggerBrowsable(DebuggerBrowsableState.Never)]
+		private SelfPrefs _prefs;
+
+		public string id {
+			get {
+				var __value = this._id;
+				return __value;
+			}
+
+			set {
+				this._id = value;
+			}
+		}
+
+		public string name {
+			get {
+				var __value = this._name;
+				return __value;
+			}
+
+			set {
+				this._name = value;
+			}
+		}
+
+		public SelfPrefs prefs {
+			get {
+				var __value = this._prefs;
+				return __value;
+			}
+
+			set {
+				this._prefs = value;
+			}
+		}
+
+	}
+
+	/// <summary>
+	/// The workspace as rtm.start reports it; nothing reads its fields.
+	/// </summary>
+	public class Team {
+	}
+
+	/// <summary>
+	/// A conversation's latest message; nothing reads its fields.
+	/// </summary>
+	public class Latest {
 	}
 }
