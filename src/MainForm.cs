@@ -15,7 +15,9 @@ namespace Slouch
             container.RegisterSingleton<MessageService, SlackMessageService>();
             container.RegisterSingleton<AuthService, DebugSlackAuthService>();
             
-            this.Content = new ChannelList();
+            this.Content = new ProgressPanel();
+            var channels = new ChannelList();
+            container.GetInstance<MessageService>().Connected += (open) => Application.Instance.AsyncInvoke(() => this.Content = channels);
         }
         
         static SimpleInjector.Container container{get;} = new SimpleInjector.Container();
