@@ -19,7 +19,7 @@ namespace Slouch
                 var webview = new WebView {
                     Width = 800,
                     Height = 600,
-                    Url = new Uri("https://slack.com/signin")
+                    Url = new Uri(SlackMessageService.SlackUrl + "/signin")
                 };
                 var window = new Form() {
                     Content = webview

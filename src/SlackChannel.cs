@@ -35,7 +35,7 @@ namespace Slouch
             this.socket = socket;
 
             client = new HttpClient ();
-            client.BaseAddress = new Uri ("https://slack.com");
+            client.BaseAddress = new Uri (SlackMessageService.SlackUrl);
             switch (channel.GetChannelType ()) {
             case Channel.ChannelType.SlackChannel:
                 // Prefix marks the kind: # for channels, + for private groups, @ plus the other

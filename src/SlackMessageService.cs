@@ -19,6 +19,11 @@ namespace Slouch
     /// </summary>
     public class SlackMessageService : MessageService
     {
+        /// <summary>
+        /// The service's address, from the SLACK_URL environment variable.
+        /// </summary>
+        public static readonly string SlackUrl = Environment.GetEnvironmentVariable("SLACK_URL") ?? "https://slack.com";
+
         SlackSocket socket;
         RTM rtm;
 
@@ -49,7 +54,7 @@ namespace Slouch
         public async void Connect()
         {
             var client = new HttpClient();
-            client.BaseAddress = new Uri ("https://slack.com");
+            client.BaseAddress = new Uri (SlackUrl);
 
             string token = await auth.getAuthToken ();
 
