@@ -134,7 +134,7 @@ namespace Slouch
             if (e.Key != Keys.Enter) {
                 return;
             }
-            if (e.IsKeyDown (Keys.Shift)) {
+            if (e.Shift) {
                 chatbox.Text = chatbox.Text.Insert (chatbox.CaretIndex, "\n");
             }
             else {
