@@ -97,13 +97,12 @@ namespace Slouch
             // Throws KeyNotFoundException if the channel was never registered, before anything is
             // sent.
             replyMap[msgId] = channelReg[channelId];
-            ws.Send(res.ToString());
-            // pending is raised only after Send, so a reply arriving very quickly may be routed as
-            // an ordinary message.
+            // pending is raised before Send, so a reply arriving very quickly finds it.
             lock (this)
             {
                 pending++;
             }
+            ws.Send(res.ToString());
         }
     }
 }

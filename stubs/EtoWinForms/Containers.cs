@@ -29,8 +29,11 @@ namespace EtoWinForms
                     Native(content).Dock = ContentDock;
                     Control.Controls.Add(Native(content));
                 }
+                OnContentChanged();
             }
         }
+
+        protected virtual void OnContentChanged() { }
 
         protected virtual swf.DockStyle ContentDock => swf.DockStyle.Fill;
 
@@ -124,32 +127,28 @@ namespace EtoWinForms
 
     public class FormHandler : PanelHandler<swf.Form, Form, Window.ICallback>, Form.IHandler
     {
-        bool sized;
-
         protected override void Initialize()
         {
             base.Initialize();
             Control.FormClosed += (sender, e) => Callback.OnClosed(Widget, EventArgs.Empty);
         }
 
-        public override int Width
-        {
-            set { if (value >= 0) Control.Width = value; sized |= value >= 0; }
-        }
-
-        public override int Height
-        {
-            set { if (value >= 0) Control.Height = value; sized |= value >= 0; }
-        }
-
         /// <summary>
-        /// A window whose size was never set opens at the size its content asks for.
+        /// A window grows to the size that its content asks for, when shown and when its content
+        /// changes.
         /// </summary>
         public void Show()
         {
-            if (!sized && Content != null)
-                Control.ClientSize = ContentPanel.Preferred(Native(Content));
+            OnContentChanged();
             Control.Show();
+        }
+
+        protected override void OnContentChanged()
+        {
+            if (Content == null)
+                return;
+            var size = ContentPanel.Preferred(Native(Content));
+            Control.ClientSize = new sd.Size(Math.Max(size.Width, Control.ClientSize.Width), Math.Max(size.Height, Control.ClientSize.Height));
         }
 
         public void Close() => Control.Close();
@@ -267,7 +266,25 @@ namespace EtoWinForms
         public bool RecurseToChildren => true;
     }
 
-    public class TabControlHandler : ControlHandler<swf.TabControl, TabControl, TabControl.ICallback>, TabControl.IHandler
+    /// <summary>
+    /// A tab control asks for the size of its largest page, so that tables and windows can fit it.
+    /// </summary>
+    public class ContentTabControl : swf.TabControl
+    {
+        public ContentTabControl()
+        {
+            AutoSize = true;
+        }
+
+        public override sd.Size GetPreferredSize(sd.Size proposedSize)
+        {
+            var pages = TabPages.Cast<swf.TabPage>().Where(p => p.Controls.Count > 0).Select(p => ContentPanel.Preferred(p.Controls[0])).ToList();
+            return new sd.Size(pages.Select(s => s.Width).DefaultIfEmpty().Max() + 8,
+                pages.Select(s => s.Height).DefaultIfEmpty().Max() + ItemSize.Height + 8);
+        }
+    }
+
+    public class TabControlHandler : ControlHandler<ContentTabControl, TabControl, TabControl.ICallback>, TabControl.IHandler
     {
         protected override void Initialize()
         {

@@ -53,7 +53,7 @@ namespace EtoWinForms
         /// Eto's -1 leaves the size to the platform. A size that is set is also the least that
         /// layouts give the control.
         /// </summary>
-        public virtual int Width
+        public int Width
         {
             get { return Control.Width; }
             set
@@ -64,7 +64,7 @@ namespace EtoWinForms
             }
         }
 
-        public virtual int Height
+        public int Height
         {
             get { return Control.Height; }
             set

@@ -93,6 +93,7 @@ namespace EtoWinForms
             Control.Multiline = true;
             Control.ScrollBars = swf.ScrollBars.Vertical;
             Control.TextChanged += (sender, e) => Callback.OnTextChanged(Widget, EventArgs.Empty);
+            Control.KeyDown += (sender, e) => e.SuppressKeyPress |= e.KeyCode == swf.Keys.Enter && !Control.AcceptsReturn;
         }
 
         public string Text

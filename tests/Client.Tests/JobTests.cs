@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using System.Reflection;
+using System.Threading.Tasks;
 using Eto.Forms;
 using Slouch;
 using Xunit;
@@ -63,20 +64,20 @@ namespace Client.Tests
         }
 
         [Fact]
-        public void SignInReadsTheTokenAndClosesTheWindow()
+        public async Task SignInReadsTheTokenAndClosesTheWindow()
         {
-            var token = MainForm.di().GetInstance<AuthService>().getAuthToken().Result;
+            var token = await MainForm.di().GetInstance<AuthService>().getAuthToken();
             Assert.Equal(client.Tokens["alice"], token);
             Assert.True(Logged("/signin") && Logged("/messages"));
             Assert.DoesNotContain(UI(() => Application.Instance.Windows.ToList()), w => w.Content is WebView);
         }
 
         [Fact]
-        public void SignInClosedEarlyLeavesNoToken()
+        public async Task SignInClosedEarlyLeavesNoToken()
         {
             var auth = UI(() => new DebugSlackAuthService());
             UI(() => { Application.Instance.Windows.Last(w => w.Content is WebView).Close(); return 0; });
-            Assert.Null(auth.getAuthToken().Result);
+            Assert.Null(await auth.getAuthToken());
         }
 
         [Fact]
