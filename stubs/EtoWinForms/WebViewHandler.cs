@@ -25,6 +25,7 @@ namespace EtoWinForms
 
         /// <summary>
         /// Follows redirects one hop at a time, telling Eto of each address before it is fetched.
+        /// A web view whose window was closed stops.
         /// </summary>
         async void Navigate(Uri address)
         {
@@ -33,7 +34,13 @@ namespace EtoWinForms
             {
                 url = address;
                 var loading = new WebViewLoadingEventArgs(address, true);
-                Application.Instance.Invoke(() => Callback.OnDocumentLoading(Widget, loading));
+                Application.Instance.Invoke(() =>
+                {
+                    if (Control.IsDisposed)
+                        loading.Cancel = true;
+                    else
+                        Callback.OnDocumentLoading(Widget, loading);
+                });
                 if (loading.Cancel)
                     return;
                 var response = await client.GetAsync(address).ConfigureAwait(false);
@@ -46,6 +53,8 @@ namespace EtoWinForms
             }
             Application.Instance.Invoke(() =>
             {
+                if (Control.IsDisposed)
+                    return;
                 LoadHtml(html, address);
                 Callback.OnDocumentLoaded(Widget, new WebViewLoadedEventArgs(address));
             });
