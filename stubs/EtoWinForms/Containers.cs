@@ -36,26 +36,6 @@ namespace EtoWinForms
         protected virtual void OnContentChanged() { }
 
         protected virtual swf.DockStyle ContentDock => swf.DockStyle.Fill;
-
-        public Size MinimumSize
-        {
-            get { return new Size(Control.MinimumSize.Width, Control.MinimumSize.Height); }
-            set { Control.MinimumSize = new sd.Size(value.Width, value.Height); }
-        }
-
-        public Padding Padding
-        {
-            get { return new Padding(Control.Padding.Left, Control.Padding.Top, Control.Padding.Right, Control.Padding.Bottom); }
-            set { Control.Padding = new swf.Padding(value.Left, value.Top, value.Right, value.Bottom); }
-        }
-
-        public Size ClientSize
-        {
-            get { return new Size(Control.ClientSize.Width, Control.ClientSize.Height); }
-            set { Control.ClientSize = new sd.Size(value.Width, value.Height); }
-        }
-
-        public bool RecurseToChildren => true;
     }
 
     /// <summary>
@@ -255,15 +235,7 @@ namespace EtoWinForms
 
         public void Update() => Control.PerformLayout();
 
-        public Padding Padding
-        {
-            get { return new Padding(Control.Padding.Left, Control.Padding.Top, Control.Padding.Right, Control.Padding.Bottom); }
-            set { Control.Padding = new swf.Padding(value.Left, value.Top, value.Right, value.Bottom); }
-        }
-
         public Size Spacing { get; set; }
-        public Size ClientSize { get; set; }
-        public bool RecurseToChildren => true;
     }
 
     /// <summary>
@@ -313,7 +285,5 @@ namespace EtoWinForms
         }
 
         public DockPosition TabPosition { get; set; }
-        public Size ClientSize { get; set; }
-        public bool RecurseToChildren => true;
     }
 }

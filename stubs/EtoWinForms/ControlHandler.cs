@@ -87,6 +87,29 @@ namespace EtoWinForms
             set { Control.Visible = value; }
         }
 
+        /// <summary>
+        /// Sizes that the panels, tables, tabs and buttons among the controls share.
+        /// </summary>
+        public Size MinimumSize
+        {
+            get { return new Size(Control.MinimumSize.Width, Control.MinimumSize.Height); }
+            set { Control.MinimumSize = new sd.Size(value.Width, value.Height); }
+        }
+
+        public Padding Padding
+        {
+            get { return new Padding(Control.Padding.Left, Control.Padding.Top, Control.Padding.Right, Control.Padding.Bottom); }
+            set { Control.Padding = new swf.Padding(value.Left, value.Top, value.Right, value.Bottom); }
+        }
+
+        public Size ClientSize
+        {
+            get { return new Size(Control.ClientSize.Width, Control.ClientSize.Height); }
+            set { Control.ClientSize = new sd.Size(value.Width, value.Height); }
+        }
+
+        public bool RecurseToChildren => true;
+
         public bool HasFocus => Control.Focused;
 
         public void Focus() => Control.Focus();

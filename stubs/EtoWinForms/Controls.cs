@@ -60,12 +60,6 @@ namespace EtoWinForms
             set { Control.Text = value; }
         }
 
-        public Size MinimumSize
-        {
-            get { return new Size(Control.MinimumSize.Width, Control.MinimumSize.Height); }
-            set { Control.MinimumSize = new System.Drawing.Size(value.Width, value.Height); }
-        }
-
         public Image Image { get; set; }
         public ButtonImagePosition ImagePosition { get; set; }
         public bool ImageNextToText { get; set; }
