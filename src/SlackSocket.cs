@@ -56,13 +56,13 @@ namespace Slouch
                     }
                     catch { }
                 }
-            }
-            // Non-message events and messages for channels never registered are dropped silently.
-            if ((string)json["type"] != "message") return;
-            
-            if (!channelReg.ContainsKey((string)json["channel"])) return;
+                // Non-message events and messages for channels not registered are dropped silently.
+                if ((string)json["type"] != "message") return;
 
-            channelReg[(string)json["channel"]].HandleMessage(json);
+                if (!channelReg.ContainsKey((string)json["channel"])) return;
+
+                channelReg[(string)json["channel"]].HandleMessage(json);
+            }
         }
 
         public void Connect()
@@ -83,7 +83,18 @@ namespace Slouch
 
         internal void RegisterChannel(string channelid, SlackChannel channel)
         {
-            channelReg[channelid] = channel;
+            lock (this)
+            {
+                channelReg[channelid] = channel;
+            }
+        }
+
+        internal void UnregisterChannel(string channelid)
+        {
+            lock (this)
+            {
+                channelReg.Remove(channelid);
+            }
         }
 
         internal void SendMessage(int msgId, string channelId, string text)
@@ -94,12 +105,12 @@ namespace Slouch
             res.Add("channel", channelId);
             res.Add("text", text);
 
-            // Throws KeyNotFoundException if the channel was never registered, before anything is
-            // sent.
-            replyMap[msgId] = channelReg[channelId];
             // pending is raised before Send, so a reply arriving very quickly finds it.
             lock (this)
             {
+                // Throws KeyNotFoundException if the channel is not registered, before anything is
+                // sent.
+                replyMap[msgId] = channelReg[channelId];
                 pending++;
             }
             ws.Send(res.ToString());
