@@ -4,6 +4,7 @@ using Eto.Forms;
 
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using Newtonsoft.Json.Linq;
 using Slouch.SlackAPI;
 
@@ -56,7 +57,7 @@ namespace Slouch
             string user = msgs.getUserName((string)msg ["user"]);
             // The server timestamp keys the message list, so a repeat of the same timestamp
             // replaces the earlier entry.
-            double ts = Double.Parse ((string)msg ["ts"]);
+            double ts = Double.Parse ((string)msg ["ts"], CultureInfo.InvariantCulture);
             IMessage message = SlackMessage.fromText (user, (string)msg ["text"]);
             messageList [ts] = (SlackMessage)message;
             NewMessage (message);
@@ -75,7 +76,7 @@ namespace Slouch
         {
             string user = msgs.getSelf ();
             SlackMessage message = localMessages [reply_to];
-            double ts = Double.Parse ((string)msg ["ts"]);
+            double ts = Double.Parse ((string)msg ["ts"], CultureInfo.InvariantCulture);
             messageList [ts] = message;
 
             message.Confirm ();
@@ -108,12 +109,18 @@ namespace Slouch
                 break;
             }
             var token = await auth.getAuthToken ();
-            HttpResponseMessage response = await client.GetAsync (string.Format("/api/{0}?token={1}&{2}={3}", method, token, param, id));
-            response.EnsureSuccessStatusCode();
+            try {
+                HttpResponseMessage response = await client.GetAsync (string.Format("/api/{0}?token={1}&{2}={3}", method, token, param, id));
+                response.EnsureSuccessStatusCode();
+            }
+            catch (HttpRequestException e) {
+                Console.WriteLine (e.Message);
+            }
         }
 
         public async void CloseChannel()
         {
+            socket.UnregisterChannel (channel.id);
             string method;
             switch (channel.GetChannelType()) {
             case Channel.ChannelType.SlackGroup:
@@ -127,8 +134,13 @@ namespace Slouch
                 break;
             }
             var token = await auth.getAuthToken ();
-            HttpResponseMessage response = await client.GetAsync (string.Format ("/api/{0}?token={1}&channel={2}", method, token, channel.id));
-            response.EnsureSuccessStatusCode();
+            try {
+                HttpResponseMessage response = await client.GetAsync (string.Format ("/api/{0}?token={1}&channel={2}", method, token, channel.id));
+                response.EnsureSuccessStatusCode();
+            }
+            catch (HttpRequestException e) {
+                Console.WriteLine (e.Message);
+            }
         }
 
         public void SendMessage(string text)

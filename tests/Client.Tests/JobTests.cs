@@ -1,9 +1,13 @@
 using System;
 using System.Linq;
+using System.Net;
+using System.Net.Http;
 using System.Reflection;
+using System.Threading;
 using System.Threading.Tasks;
 using Eto.Forms;
 using Slouch;
+using Slouch.SlackAPI;
 using Xunit;
 using static Client.Tests.ClientFixture;
 using swf = System.Windows.Forms;
@@ -54,6 +58,46 @@ namespace Client.Tests
         static void KeyUp(TextArea box, swf.Keys keys) =>
             typeof(swf.Control).GetMethod("OnKeyUp", BindingFlags.NonPublic | BindingFlags.Instance)
                 .Invoke(box.ControlObject, new object[] { new swf.KeyEventArgs(keys) });
+
+        /// <summary>
+        /// Runs the call on a fresh #general whose service answers every request with HTTP 500, and
+        /// returns what escaped the call once it has finished.
+        /// </summary>
+        static Exception Escaped(Action<IChannel> call)
+        {
+            var type = typeof(SlackSocket).Assembly.GetType("Slouch.SlackChannel");
+            var channel = (IChannel)Activator.CreateInstance(type, new Channel { id = "C001", name = "general" }, new SlackSocket("ws://127.0.0.1:1/"));
+            type.GetField("client", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(channel, new HttpClient(new FailingHandler()) { BaseAddress = new Uri("http://127.0.0.1:1") });
+            var context = new RecordingContext();
+            SynchronizationContext.SetSynchronizationContext(context);
+            try { call(channel); }
+            finally { SynchronizationContext.SetSynchronizationContext(null); }
+            Assert.True(context.Completed.Wait(20000));
+            return context.Escaped;
+        }
+
+        class FailingHandler : HttpMessageHandler
+        {
+            protected override Task<HttpResponseMessage> SendAsync(HttpRequestMessage request, CancellationToken cancel) =>
+                Task.FromResult(new HttpResponseMessage(HttpStatusCode.InternalServerError));
+        }
+
+        /// <summary>
+        /// Runs what an async void method posts at once and keeps what it throws.
+        /// </summary>
+        class RecordingContext : SynchronizationContext
+        {
+            public Exception Escaped;
+            public readonly ManualResetEventSlim Completed = new ManualResetEventSlim();
+
+            public override void Post(SendOrPostCallback callback, object state)
+            {
+                try { callback(state); }
+                catch (Exception e) { Escaped = e; }
+            }
+
+            public override void OperationCompleted() => Completed.Set();
+        }
 
         [Fact]
         public void StartShowsLoadingUntilConnected()
@@ -113,6 +157,7 @@ namespace Client.Tests
             Open("C001");
             Assert.Equal("@bob", UI(() => Open("D001").Text));
             Assert.Single(UI(() => Tabs.Pages.Where(p => p.Text == "@bob").ToList()));
+            Assert.Null(Escaped(channel => channel.OpenChannel()));
         }
 
         [Fact]
@@ -163,6 +208,7 @@ namespace Client.Tests
                 WaitFor(() => Logged(kind[2] + "?token=" + client.Tokens["alice"] + "&channel=" + kind[0]));
                 Assert.False(IsOpen(kind[0]));
             }
+            Assert.Null(Escaped(channel => channel.CloseChannel()));
         }
 
         [Fact]
