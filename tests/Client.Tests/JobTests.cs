@@ -69,9 +69,10 @@ namespace Client.Tests
             var channel = (IChannel)Activator.CreateInstance(type, new Channel { id = "C001", name = "general" }, new SlackSocket("ws://127.0.0.1:1/"));
             type.GetField("client", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(channel, new HttpClient(new FailingHandler()) { BaseAddress = new Uri("http://127.0.0.1:1") });
             var context = new RecordingContext();
+            var previous = SynchronizationContext.Current;
             SynchronizationContext.SetSynchronizationContext(context);
             try { call(channel); }
-            finally { SynchronizationContext.SetSynchronizationContext(null); }
+            finally { SynchronizationContext.SetSynchronizationContext(previous); }
             Assert.True(context.Completed.Wait(20000));
             return context.Escaped;
         }
