@@ -29,8 +29,7 @@ namespace Slouch.SlackAPI {
 
 		public string value {
 			get {
-				var __value = this._value;
-				return __value;
+				return this._value;
 			}
 
 			set {
@@ -40,8 +39,7 @@ namespace Slouch.SlackAPI {
 
 		public string creator {
 			get {
-				var __value = this._creator;
-				return __value;
+				return this._creator;
 			}
 
 			set {
@@ -55,8 +53,7 @@ namespace Slouch.SlackAPI {
 		/// </summary>
 		public int last_set {
 			get {
-				var __value = this._last_set;
-				return __value;
+				return this._last_set;
 			}
 
 			set {
@@ -85,8 +82,7 @@ namespace Slouch.SlackAPI {
 
 		public string value {
 			get {
-				var __value = this._value;
-				return __value;
+				return this._value;
 			}
 
 			set {
@@ -96,8 +92,7 @@ namespace Slouch.SlackAPI {
 
 		public string creator {
 			get {
-				var __value = this._creator;
-				return __value;
+				return this._creator;
 			}
 
 			set {
@@ -107,8 +102,7 @@ namespace Slouch.SlackAPI {
 
 		public int last_set {
 			get {
-				var __value = this._last_set;
-				return __value;
+				return this._last_set;
 			}
 
 			set {
@@ -229,8 +223,7 @@ namespace Slouch.SlackAPI {
 
 		public bool is_group {
 			get {
-				var __value = this._is_group;
-				return __value;
+				return this._is_group;
 			}
 
 			set {
@@ -240,8 +233,7 @@ namespace Slouch.SlackAPI {
 
 		public bool is_im {
 			get {
-				var __value = this._is_im;
-				return __value;
+				return this._is_im;
 			}
 
 			set {
@@ -251,8 +243,7 @@ namespace Slouch.SlackAPI {
 
 		public bool is_channel {
 			get {
-				var __value = this._is_channel;
-				return __value;
+				return this._is_channel;
 			}
 
 			set {
@@ -262,8 +253,7 @@ namespace Slouch.SlackAPI {
 
 		public bool is_general {
 			get {
-				var __value = this._is_general;
-				return __value;
+				return this._is_general;
 			}
 
 			set {
@@ -273,8 +263,7 @@ namespace Slouch.SlackAPI {
 
 		public bool is_member {
 			get {
-				var __value = this._is_member;
-				return __value;
+				return this._is_member;
 			}
 
 			set {
@@ -284,8 +273,7 @@ namespace Slouch.SlackAPI {
 
 		public string user {
 			get {
-				var __value = this._user;
-				return __value;
+				return this._user;
 			}
 
 			set {
@@ -295,8 +283,7 @@ namespace Slouch.SlackAPI {
 
 		public string id {
 			get {
-				var __value = this._id;
-				return __value;
+				return this._id;
 			}
 
 			set {
@@ -306,8 +293,7 @@ namespace Slouch.SlackAPI {
 
 		public string name {
 			get {
-				var __value = this._name;
-				return __value;
+				return this._name;
 			}
 
 			set {
@@ -321,8 +307,7 @@ namespace Slouch.SlackAPI {
 		/// </summary>
 		public int created {
 			get {
-				var __value = this._created;
-				return __value;
+				return this._created;
 			}
 
 			set {
@@ -332,8 +317,7 @@ namespace Slouch.SlackAPI {
 
 		public string creator {
 			get {
-				var __value = this._creator;
-				return __value;
+				return this._creator;
 			}
 
 			set {
@@ -343,8 +327,7 @@ namespace Slouch.SlackAPI {
 
 		public bool is_archived {
 			get {
-				var __value = this._is_archived;
-				return __value;
+				return this._is_archived;
 			}
 
 			set {
@@ -354,8 +337,7 @@ namespace Slouch.SlackAPI {
 
 		public bool has_pins {
 			get {
-				var __value = this._has_pins;
-				return __value;
+				return this._has_pins;
 			}
 
 			set {
@@ -365,8 +347,7 @@ namespace Slouch.SlackAPI {
 
 		public bool is_open {
 			get {
-				var __value = this._is_open;
-				return __value;
+				return this._is_open;
 			}
 
 			set {
@@ -380,8 +361,7 @@ namespace Slouch.SlackAPI {
 		/// </summary>
 		public string last_read {
 			get {
-				var __value = this._last_read;
-				return __value;
+				return this._last_read;
 			}
 
 			set {
@@ -391,8 +371,7 @@ namespace Slouch.SlackAPI {
 
 		public Latest latest {
 			get {
-				var __value = this._latest;
-				return __value;
+				return this._latest;
 			}
 
 			set {
@@ -406,8 +385,7 @@ namespace Slouch.SlackAPI {
 		/// </summary>
 		public int unread_count {
 			get {
-				var __value = this._unread_count;
-				return __value;
+				return this._unread_count;
 			}
 
 			set {
@@ -417,8 +395,7 @@ namespace Slouch.SlackAPI {
 
 		public int unread_count_display {
 			get {
-				var __value = this._unread_count_display;
-				return __value;
+				return this._unread_count_display;
 			}
 
 			set {
@@ -432,8 +409,7 @@ namespace Slouch.SlackAPI {
 		/// </summary>
 		public List<string> members {
 			get {
-				var __value = this._members;
-				return __value;
+				return this._members;
 			}
 
 			set {
@@ -443,8 +419,7 @@ namespace Slouch.SlackAPI {
 
 		public Topic topic {
 			get {
-				var __value = this._topic;
-				return __value;
+				return this._topic;
 			}
 
 			set {
@@ -454,8 +429,7 @@ namespace Slouch.SlackAPI {
 
 		public Purpose purpose {
 			get {
-				var __value = this._purpose;
-				return __value;
+				return this._purpose;
 			}
 
 			set {
@@ -515,8 +489,7 @@ namespace Slouch.SlackAPI {
 
 		public string real_name {
 			get {
-				var __value = this._real_name;
-				return __value;
+				return this._real_name;
 			}
 
 			set {
@@ -526,8 +499,7 @@ namespace Slouch.SlackAPI {
 
 		public string real_name_normalized {
 			get {
-				var __value = this._real_name_normalized;
-				return __value;
+				return this._real_name_normalized;
 			}
 
 			set {
@@ -537,8 +509,7 @@ namespace Slouch.SlackAPI {
 
 		public string email {
 			get {
-				var __value = this._email;
-				return __value;
+				return this._email;
 			}
 
 			set {
@@ -548,8 +519,7 @@ namespace Slouch.SlackAPI {
 
 		public string image_24 {
 			get {
-				var __value = this._image_24;
-				return __value;
+				return this._image_24;
 			}
 
 			set {
@@ -559,8 +529,7 @@ namespace Slouch.SlackAPI {
 
 		public string image_32 {
 			get {
-				var __value = this._image_32;
-				return __value;
+				return this._image_32;
 			}
 
 			set {
@@ -570,8 +539,7 @@ namespace Slouch.SlackAPI {
 
 		public string image_48 {
 			get {
-				var __value = this._image_48;
-				return __value;
+				return this._image_48;
 			}
 
 			set {
@@ -581,8 +549,7 @@ namespace Slouch.SlackAPI {
 
 		public string image_72 {
 			get {
-				var __value = this._image_72;
-				return __value;
+				return this._image_72;
 			}
 
 			set {
@@ -592,8 +559,7 @@ namespace Slouch.SlackAPI {
 
 		public string image_192 {
 			get {
-				var __value = this._image_192;
-				return __value;
+				return this._image_192;
 			}
 
 			set {
@@ -603,8 +569,7 @@ namespace Slouch.SlackAPI {
 
 		public string first_name {
 			get {
-				var __value = this._first_name;
-				return __value;
+				return this._first_name;
 			}
 
 			set {
@@ -614,8 +579,7 @@ namespace Slouch.SlackAPI {
 
 		public string last_name {
 			get {
-				var __value = this._last_name;
-				return __value;
+				return this._last_name;
 			}
 
 			set {
@@ -625,8 +589,7 @@ namespace Slouch.SlackAPI {
 
 		public string title {
 			get {
-				var __value = this._title;
-				return __value;
+				return this._title;
 			}
 
 			set {
@@ -636,8 +599,7 @@ namespace Slouch.SlackAPI {
 
 		public string skype {
 			get {
-				var __value = this._skype;
-				return __value;
+				return this._skype;
 			}
 
 			set {
@@ -647,8 +609,7 @@ namespace Slouch.SlackAPI {
 
 		public string phone {
 			get {
-				var __value = this._phone;
-				return __value;
+				return this._phone;
 			}
 
 			set {
@@ -737,8 +698,7 @@ namespace Slouch.SlackAPI {
 
 		public string id {
 			get {
-				var __value = this._id;
-				return __value;
+				return this._id;
 			}
 
 			set {
@@ -748,8 +708,7 @@ namespace Slouch.SlackAPI {
 
 		public string name {
 			get {
-				var __value = this._name;
-				return __value;
+				return this._name;
 			}
 
 			set {
@@ -763,8 +722,7 @@ namespace Slouch.SlackAPI {
 		/// </summary>
 		public bool deleted {
 			get {
-				var __value = this._deleted;
-				return __value;
+				return this._deleted;
 			}
 
 			set {
@@ -774,8 +732,7 @@ namespace Slouch.SlackAPI {
 
 		public Object status {
 			get {
-				var __value = this._status;
-				return __value;
+				return this._status;
 			}
 
 			set {
@@ -785,8 +742,7 @@ namespace Slouch.SlackAPI {
 
 		public string color {
 			get {
-				var __value = this._color;
-				return __value;
+				return this._color;
 			}
 
 			set {
@@ -796,8 +752,7 @@ namespace Slouch.SlackAPI {
 
 		public string real_name {
 			get {
-				var __value = this._real_name;
-				return __value;
+				return this._real_name;
 			}
 
 			set {
@@ -807,8 +762,7 @@ namespace Slouch.SlackAPI {
 
 		public string tz {
 			get {
-				var __value = this._tz;
-				return __value;
+				return this._tz;
 			}
 
 			set {
@@ -818,8 +772,7 @@ namespace Slouch.SlackAPI {
 
 		public string tz_label {
 			get {
-				var __value = this._tz_label;
-				return __value;
+				return this._tz_label;
 			}
 
 			set {
@@ -829,8 +782,7 @@ namespace Slouch.SlackAPI {
 
 		public int tz_offset {
 			get {
-				var __value = this._tz_offset;
-				return __value;
+				return this._tz_offset;
 			}
 
 			set {
@@ -840,8 +792,7 @@ namespace Slouch.SlackAPI {
 
 		public Profile profile {
 			get {
-				var __value = this._profile;
-				return __value;
+				return this._profile;
 			}
 
 			set {
@@ -851,8 +802,7 @@ namespace Slouch.SlackAPI {
 
 		public bool is_admin {
 			get {
-				var __value = this._is_admin;
-				return __value;
+				return this._is_admin;
 			}
 
 			set {
@@ -862,8 +812,7 @@ namespace Slouch.SlackAPI {
 
 		public bool is_owner {
 			get {
-				var __value = this._is_owner;
-				return __value;
+				return this._is_owner;
 			}
 
 			set {
@@ -873,8 +822,7 @@ namespace Slouch.SlackAPI {
 
 		public bool is_primary_owner {
 			get {
-				var __value = this._is_primary_owner;
-				return __value;
+				return this._is_primary_owner;
 			}
 
 			set {
@@ -884,8 +832,7 @@ namespace Slouch.SlackAPI {
 
 		public bool is_restricted {
 			get {
-				var __value = this._is_restricted;
-				return __value;
+				return this._is_restricted;
 			}
 
 			set {
@@ -895,8 +842,7 @@ namespace Slouch.SlackAPI {
 
 		public bool is_ultra_restricted {
 			get {
-				var __value = this._is_ultra_restricted;
-				return __value;
+				return this._is_ultra_restricted;
 			}
 
 			set {
@@ -906,8 +852,7 @@ namespace Slouch.SlackAPI {
 
 		public bool is_bot {
 			get {
-				var __value = this._is_bot;
-				return __value;
+				return this._is_bot;
 			}
 
 			set {
@@ -917,8 +862,7 @@ namespace Slouch.SlackAPI {
 
 		public bool has_files {
 			get {
-				var __value = this._has_files;
-				return __value;
+				return this._has_files;
 			}
 
 			set {
@@ -928,8 +872,7 @@ namespace Slouch.SlackAPI {
 
 		public string presence {
 			get {
-				var __value = this._presence;
-				return __value;
+				return this._presence;
 			}
 
 			set {
@@ -939,8 +882,7 @@ namespace Slouch.SlackAPI {
 
 		public bool? has_2fa {
 			get {
-				var __value = this._has_2fa;
-				return __value;
+				return this._has_2fa;
 			}
 
 			set {
@@ -965,8 +907,7 @@ namespace Slouch.SlackAPI {
 
 		public string id {
 			get {
-				var __value = this._id;
-				return __value;
+				return this._id;
 			}
 
 			set {
@@ -976,8 +917,7 @@ namespace Slouch.SlackAPI {
 
 		public string name {
 			get {
-				var __value = this._name;
-				return __value;
+				return this._name;
 			}
 
 			set {
@@ -987,8 +927,7 @@ namespace Slouch.SlackAPI {
 
 		public SelfPrefs prefs {
 			get {
-				var __value = this._prefs;
-				return __value;
+				return this._prefs;
 			}
 
 			set {
