@@ -39,28 +39,28 @@ namespace Slouch.SlackAPI
             }
         }
 
-        bool cnameslist;
+        bool _color_names_in_list;
 
         public bool color_names_in_list {
             get {
-                return cnameslist;
+                return _color_names_in_list;
             }
             set {
-                cnameslist = value;
+                _color_names_in_list = value;
             }
         }
 
-        bool ghs_enabled;
+        bool _growls_enabled;
 
         /// <summary>
         /// A bool key holding a non-boolean JSON value fails deserialization of the whole object.
         /// </summary>
         public bool growls_enabled {
             get {
-                return ghs_enabled;
+                return _growls_enabled;
             }
             set {
-                ghs_enabled = value;
+                _growls_enabled = value;
             }
         }
 
@@ -90,25 +90,25 @@ namespace Slouch.SlackAPI
             }
         }
 
-        bool m_alert;
+        bool _push_mention_alert;
 
         public bool push_mention_alert {
             get {
-                return m_alert;
+                return _push_mention_alert;
             }
             set {
-                m_alert = value;
+                _push_mention_alert = value;
             }
         }
 
-        bool p_ev;
+        bool _push_everything;
 
         public bool push_everything {
             get {
-                return p_ev;
+                return _push_everything;
             }
             set {
-                p_ev = value;
+                _push_everything = value;
             }
         }
 
@@ -117,7 +117,7 @@ namespace Slouch.SlackAPI
         /// to a number, which aborts reading the whole object. A null in the JSON also fails for a
         /// non-nullable int.
         /// </summary>
-        int pidle;
+        int _push_idle_wait;
 
         /// <summary>
         /// Kept as a raw int with no range check, so zero and negative values pass through
@@ -125,24 +125,24 @@ namespace Slouch.SlackAPI
         /// </summary>
         public int push_idle_wait {
             get {
-                return pidle;
+                return _push_idle_wait;
             }
             set {
-                pidle = value;
+                _push_idle_wait = value;
             }
         }
 
         /// <summary>
         /// Sound name string; may be null when absent, and no check is done against known sounds.
         /// </summary>
-        string psnd;
+        string _push_sound;
 
         public string push_sound {
             get {
-                return psnd;
+                return _push_sound;
             }
             set {
-                psnd = value;
+                _push_sound = value;
             }
         }
 
@@ -150,7 +150,7 @@ namespace Slouch.SlackAPI
         /// Channel lists are kept as single raw strings and are never split here. Callers must
         /// parse them and must treat null, from an absent key, separately from an empty string.
         /// </summary>
-        string pch_loud;
+        string _push_loud_channels;
 
         /// <summary>
         /// The getter returns the stored string unchanged. Editing a list means building a new
@@ -158,21 +158,21 @@ namespace Slouch.SlackAPI
         /// </summary>
         public string push_loud_channels {
             get {
-                return pch_loud;
+                return _push_loud_channels;
             }
             set {
-                pch_loud = value;
+                _push_loud_channels = value;
             }
         }
 
-        string pch_mention;
+        string _push_mention_channels;
 
         public string push_mention_channels {
             get {
-                return pch_mention;
+                return _push_mention_channels;
             }
             set {
-                pch_mention = value;
+                _push_mention_channels = value;
             }
         }
 
@@ -180,14 +180,14 @@ namespace Slouch.SlackAPI
         /// Separate from push_loud_channels and never synchronised with it here, so the two can
         /// disagree.
         /// </summary>
-        string pchs_loud;
+        string _push_loud_channels_set;
 
         public string push_loud_channels_set {
             get {
-                return pchs_loud;
+                return _push_loud_channels_set;
             }
             set {
-                pchs_loud = value;
+                _push_loud_channels_set = value;
             }
         }
 
@@ -195,18 +195,18 @@ namespace Slouch.SlackAPI
         /// A string rather than a bool, so its values are not limited to on and off; no set of
         /// allowed values is enforced here.
         /// </summary>
-        string ea;
+        string _email_alerts;
 
         public string email_alerts {
             get {
-                return ea;
+                return _email_alerts;
             }
             set {
-                ea = value;
+                _email_alerts = value;
             }
         }
 
-        int ea_wait;
+        int _email_alerts_sleep_until;
 
         /// <summary>
         /// Stored as given with no conversion. Zero is also what an absent key produces, so the two
@@ -214,43 +214,43 @@ namespace Slouch.SlackAPI
         /// </summary>
         public int email_alerts_sleep_until {
             get {
-                return ea_wait;
+                return _email_alerts_sleep_until;
             }
             set {
-                ea_wait = value;
+                _email_alerts_sleep_until = value;
             }
         }
 
-        bool mail;
+        bool _email_misc;
 
         public bool email_misc {
             get {
-                return mail;
+                return _email_misc;
             }
             set {
-                mail = value;
+                _email_misc = value;
             }
         }
 
-        bool ew;
+        bool _email_weekly;
 
         public bool email_weekly {
             get {
-                return ew;
+                return _email_weekly;
             }
             set {
-                ew = value;
+                _email_weekly = value;
             }
         }
 
-        bool welbye;
+        bool _welcome_message_hidden;
 
         public bool welcome_message_hidden {
             get {
-                return welbye;
+                return _welcome_message_hidden;
             }
             set {
-                welbye = value;
+                _welcome_message_hidden = value;
             }
         }
 
@@ -297,72 +297,72 @@ namespace Slouch.SlackAPI
         /// <summary>
         /// Independent of loud_channels; neither setter updates the other.
         /// </summary>
-        string chs_loud;
+        string _loud_channels_set;
 
         public string loud_channels_set {
             get {
-                return chs_loud;
+                return _loud_channels_set;
             }
             set {
-                chs_loud = value;
+                _loud_channels_set = value;
             }
         }
 
-        bool p_present;
+        bool _show_member_presence;
 
         public bool show_member_presence {
             get {
-                return p_present;
+                return _show_member_presence;
             }
             set {
-                p_present = value;
+                _show_member_presence = value;
             }
         }
 
         /// <summary>
         /// Free-form string; nothing here limits which sort values are accepted.
         /// </summary>
-        string search_o;
+        string _search_sort;
 
         public string search_sort {
             get {
-                return search_o;
+                return _search_sort;
             }
             set {
-                search_o = value;
+                _search_sort = value;
             }
         }
 
-        bool in_img_x;
+        bool _expand_inline_imgs;
 
         public bool expand_inline_imgs {
             get {
-                return in_img_x;
+                return _expand_inline_imgs;
             }
             set {
-                in_img_x = value;
+                _expand_inline_imgs = value;
             }
         }
 
-        bool in_front_img_x;
+        bool _expand_internal_inline_imgs;
 
         public bool expand_internal_inline_imgs {
             get {
-                return in_front_img_x;
+                return _expand_internal_inline_imgs;
             }
             set {
-                in_front_img_x = value;
+                _expand_internal_inline_imgs = value;
             }
         }
 
-        bool snip_x;
+        bool _expand_snippets;
 
         public bool expand_snippets {
             get {
-                return snip_x;
+                return _expand_snippets;
             }
             set {
-                snip_x = value;
+                _expand_snippets = value;
             }
         }
 
@@ -377,17 +377,17 @@ namespace Slouch.SlackAPI
             }
         }
 
-        bool welsee;
+        bool _seen_welcome_2;
 
         /// <summary>
         /// A false value here is also what an absent key produces.
         /// </summary>
         public bool seen_welcome_2 {
             get {
-                return welsee;
+                return _seen_welcome_2;
             }
             set {
-                welsee = value;
+                _seen_welcome_2 = value;
             }
         }
 
@@ -413,28 +413,28 @@ namespace Slouch.SlackAPI
             }
         }
 
-        bool xp_flag;
+        bool _spaces_new_xp_banner_dismissed;
 
         public bool spaces_new_xp_banner_dismissed {
             get {
-                return xp_flag;
+                return _spaces_new_xp_banner_dismissed;
             }
             set {
-                xp_flag = value;
+                _spaces_new_xp_banner_dismissed = value;
             }
         }
 
-        bool my_mentions_only;
+        bool _search_only_my_channels;
 
         /// <summary>
         /// The JSON key comes from the property name, not from the backing field.
         /// </summary>
         public bool search_only_my_channels {
             get {
-                return my_mentions_only;
+                return _search_only_my_channels;
             }
             set {
-                my_mentions_only = value;
+                _search_only_my_channels = value;
             }
         }
 
@@ -502,14 +502,14 @@ namespace Slouch.SlackAPI
         /// <summary>
         /// Raw string, never split or checked here.
         /// </summary>
-        string search_x;
+        string _search_exclude_channels;
 
         public string search_exclude_channels {
             get {
-                return search_x;
+                return _search_exclude_channels;
             }
             set {
-                search_x = value;
+                _search_exclude_channels = value;
             }
         }
 
@@ -571,31 +571,31 @@ namespace Slouch.SlackAPI
             }
         }
 
-        bool domain_join_invite_icon;
+        bool _seen_domain_invite_reminder;
 
         /// <summary>
         /// Binding uses the property name; the field name has no effect on serialization.
         /// </summary>
         public bool seen_domain_invite_reminder {
             get {
-                return domain_join_invite_icon;
+                return _seen_domain_invite_reminder;
             }
             set {
-                domain_join_invite_icon = value;
+                _seen_domain_invite_reminder = value;
             }
         }
 
-        bool member_invite_icon;
+        bool _seen_member_invite_reminder;
 
         /// <summary>
         /// Binding uses the property name; the field name has no effect on serialization.
         /// </summary>
         public bool seen_member_invite_reminder {
             get {
-                return member_invite_icon;
+                return _seen_member_invite_reminder;
             }
             set {
-                member_invite_icon = value;
+                _seen_member_invite_reminder = value;
             }
         }
 
@@ -718,25 +718,25 @@ namespace Slouch.SlackAPI
             }
         }
 
-        bool w_mac_ssb_bullet;
+        bool _mac_ssb_bullet;
 
         public bool mac_ssb_bullet {
             get {
-                return w_mac_ssb_bullet;
+                return _mac_ssb_bullet;
             }
             set {
-                w_mac_ssb_bullet = value;
+                _mac_ssb_bullet = value;
             }
         }
 
-        bool non_media_x;
+        bool _expand_non_media_attachments;
 
         public bool expand_non_media_attachments {
             get {
-                return non_media_x;
+                return _expand_non_media_attachments;
             }
             set {
-                non_media_x = value;
+                _expand_non_media_attachments = value;
             }
         }
 
@@ -751,14 +751,14 @@ namespace Slouch.SlackAPI
             }
         }
 
-        bool v_pagekeys_handled;
+        bool _pagekeys_handled;
 
         public bool pagekeys_handled {
             get {
-                return v_pagekeys_handled;
+                return _pagekeys_handled;
             }
             set {
-                v_pagekeys_handled = value;
+                _pagekeys_handled = value;
             }
         }
 
@@ -780,14 +780,14 @@ namespace Slouch.SlackAPI
         /// Plain int with no range check; the meaning of each value is left to the code that reads
         /// it.
         /// </summary>
-        int dp_override;
+        int _display_real_names_override;
 
         public int display_real_names_override {
             get {
-                return dp_override;
+                return _display_real_names_override;
             }
             set {
-                dp_override = value;
+                _display_real_names_override = value;
             }
         }
 
@@ -999,17 +999,17 @@ namespace Slouch.SlackAPI
             }
         }
 
-        bool scroll_for_ch_read;
+        bool _mark_msgs_read_immediately;
 
         /// <summary>
         /// The private field name does not decide the JSON key; only the property name does.
         /// </summary>
         public bool mark_msgs_read_immediately {
             get {
-                return scroll_for_ch_read;
+                return _mark_msgs_read_immediately;
             }
             set {
-                scroll_for_ch_read = value;
+                _mark_msgs_read_immediately = value;
             }
         }
 
@@ -1536,7 +1536,7 @@ namespace Slouch.SlackAPI
             }
         }
 
-        bool confirm_sc_call_start;
+        bool _confirm_sh_call_start;
 
         /// <summary>
         /// Only this property name reaches the JSON; the differently named field behind it does
@@ -1544,10 +1544,10 @@ namespace Slouch.SlackAPI
         /// </summary>
         public bool confirm_sh_call_start {
             get {
-                return confirm_sc_call_start;
+                return _confirm_sh_call_start;
             }
             set {
-                confirm_sc_call_start = value;
+                _confirm_sh_call_start = value;
             }
         }
     }
