@@ -49,8 +49,6 @@ namespace Slouch
         private void NewMessage(IMessage msg)
         {
             Application.Instance.AsyncInvoke(() => {
-                var packing = scrollable.ScrollPosition;
-
                 var controls = messageList.Controls;
                 var size = messageList.Dimensions;
                 // A table cannot grow in place, so a copy one row taller is built and the old

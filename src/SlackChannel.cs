@@ -74,7 +74,6 @@ namespace Slouch
         /// </summary>
         internal void HandleReply (int reply_to, JObject msg)
         {
-            string user = msgs.getSelf ();
             SlackMessage message = localMessages [reply_to];
             double ts = Double.Parse ((string)msg ["ts"], CultureInfo.InvariantCulture);
             messageList [ts] = message;
